@@ -20,9 +20,8 @@ public class PlayerPush : MonoBehaviour
         {
             return;
         }
-        // Only x is normalized; z keeps its raw magnitude, and y is dropped so pushes stay
-        // horizontal.
-        var pushDir = new Vector3(hit.moveDirection.normalized.x, 0, hit.moveDirection.z);
+        // y is dropped so pushes stay horizontal.
+        var pushDir = new Vector3(hit.moveDirection.x, 0, hit.moveDirection.z);
         velocity = GetVelocity();
         // Adds half the player's measured velocity, so faster movement pushes harder.
         body.velocity = (pushDir * pushPower) + (Vector3) velocity / 2;
