@@ -36,7 +36,7 @@ public class PlayerPush : MonoBehaviour
         // Looked up once and cached; player must be assigned and carry MeasureVelocity.
         if (!velScript)
         {
-            velScript = ((MeasureVelocity) player.GetComponent(typeof(MeasureVelocity)));
+            velScript = player.GetComponent<MeasureVelocity>();
         }
         return velScript.velocity;
     }

@@ -170,7 +170,7 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public Rigidbody rigidbody => gameObject.GetComponent<Rigidbody>();
 
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
+        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
     public class Transform : Component
