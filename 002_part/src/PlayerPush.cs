@@ -24,10 +24,10 @@ public class PlayerPush : MonoBehaviour
         var pushDir = new Vector3(hit.moveDirection.x, 0, hit.moveDirection.z);
         velocity = GetVelocity();
         // Adds half the player's measured velocity, so faster movement pushes harder.
-        body.velocity = (pushDir * pushPower) + (Vector3) velocity / 2;
+        body.velocity = (pushDir * pushPower) + velocity / 2;
     }
 
-    public object velocity;
+    public Vector3 velocity;
 
     public Transform player;
     private MeasureVelocity velScript;
